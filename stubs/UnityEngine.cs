@@ -346,7 +346,7 @@ namespace UnityEngine
 	// The host's side: the scenes it registers, the frames it runs and the keys it presses.
 	public static class Engine
 	{
-		public const float step = 1f / 30f;
+		const float step = 1f / 30f;
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<Routine> routines = new List<Routine> ();
