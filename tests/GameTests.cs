@@ -131,8 +131,10 @@ public class GameTests
 		Tap ("MainMenu.PlayGame", "MainMenu.BackToMainMenuFromModeSelection");
 		Assert.True (Printed ("Ad 1 shown"));
 		Assert.False (menu.modeSelectionObj.activeSelf);
-		Tap ("MainMenu.ModeSelected 0", "MainMenu.LevelSelected 0", "MainMenu.BackToLevelSelection");
+		Tap ("MainMenu.ModeSelected 0", "MainMenu.Right", "MainMenu.LevelSelected 1", "MainMenu.BackToLevelSelection");
 		Assert.True (menu.levelSelectionObj.activeSelf);
+		Assert.True (menu.levels.transform.GetChild (0).gameObject.activeSelf);
+		Assert.False (menu.levels.transform.GetChild (1).gameObject.activeSelf);
 		Assert.False (menu.vehicleSelectionObj.activeSelf);
 		Tap ("MainMenu.Back");
 		Assert.False (menu.levelSelectionObj.activeSelf);

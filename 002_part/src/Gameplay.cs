@@ -285,7 +285,7 @@ public class Gameplay : MonoBehaviour
 
 	IEnumerator ActivateScene(AsyncOperation operation)
 	{
-		if (currentLevel > levels.Length) {
+		if (currentLevel >= levels.Length) {
 			ConsoliPELDERIXUtills.logScreen ("Free Mode Ended");
 		}
 		Time.timeScale = 0.45f;

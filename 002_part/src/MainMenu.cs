@@ -151,7 +151,9 @@ public class MainMenu : MonoBehaviour,IGSSInAppPurchases
 	{
 		if (mode == 0) {
 			levelSelectionObj.SetActive (true);
+			levels.transform.GetChild (levelVisible).gameObject.SetActive (false);
 			levelVisible = 0;
+			levels.transform.GetChild (levelVisible).gameObject.SetActive (true);
 		} else {
 			modeSelectionObj.SetActive (true);
 		}
