@@ -8,7 +8,7 @@ public class GameSplash : MonoBehaviour {
 	public string videoName;
 
 	private void Start() {
-		AsyncOperation loadingOperation = SceneManager.LoadSceneAsync ("MainMenu");
+		AsyncOperation loadingOperation = SceneManager.LoadSceneAsync (GameConstants.MainMenuScene);
 		// Keeps the menu hidden until the coroutine allows it, after the intro video.
 		loadingOperation.allowSceneActivation = false;
 
